@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+public class BackgroundMusicVolume : MonoBehaviour {
+
+    public Slider Slide;
+    public AudioMixer Mixer;
+    // Use this for initialization
+    void Start () {
+        float getSliderValue = 0f;
+        // A missing key reads as 0.
+        getSliderValue = PlayerPrefs.GetFloat("BackgroundMusicVolume");
+        Debug.Log("Geting Camera Far Setings 2" + getSliderValue);
+
+        if (Slide != null )
+        {
+            Slide.value = getSliderValue;
+        }
+        // Applied even without a slider, using the stored value.
+        SetValue();
+      
+	}
+    public void ResetToDefault()
+    {
+        Slide.value = 0;
+        SetValue();
+    }
+    public void  SetValue ()
+    {
+        float getSliderValue = 0f;
+        if (Slide != null)
+        {
+            getSliderValue = Slide.value;
+            Debug.Log("Seting Camera Far Setings " + getSliderValue);
+            PlayerPrefs.SetFloat("BackgroundMusicVolume", getSliderValue);
+        }
+        // Read back from PlayerPrefs so the mixer still gets the stored value when Slide is null.
+        getSliderValue =  PlayerPrefs.GetFloat("BackgroundMusicVolume");
+        // The slider value goes to the exposed MusicVolume parameter as-is.
+        Mixer.SetFloat("MusicVolume", getSliderValue);
+    }
+
+}
