@@ -3,6 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public class DailyReward
 {
+	public enum RewardType { Coins, Diamonds, Product }
+
 	public RewardType Reward = RewardType.Coins;
 	public int ProductIdToGive;
 	public int CoinsToGive;

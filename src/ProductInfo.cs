@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,6 +7,7 @@ using UnityEngine.UI;
 public class ProductInfo
 {
     [HideInInspector]
+    [XmlIgnore]
     public ProductUI Product;
 
     public int ProductId;
