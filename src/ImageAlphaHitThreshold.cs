@@ -9,7 +9,7 @@ public class ImageAlphaHitThreshold : MonoBehaviour {
 	void Start ()
     {
         theButton = GetComponent<Image>();
-        // Clicks on pixels with alpha below 0.5 pass through this image.
-        theButton.alphaHitTestMinimumThreshold = 0.5f;
+        // Clicks on pixels with alpha below MinimumThreshold pass through this image.
+        theButton.alphaHitTestMinimumThreshold = MinimumThreshold;
 	}
 }

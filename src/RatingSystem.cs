@@ -167,8 +167,8 @@ public class RatingSystem : MonoBehaviour {
 
 
     /// <summary>
-    /// Limits are compared against hours, not days, despite the field names. The reminder limits
-    /// apply once the matching remind flag is 1.
+    /// The day limits are compared with the days since the day-based rating started. The reminder
+    /// limits apply once the matching remind flag is 1.
     /// </summary>
     public RatingDialogueType TestLaunchConditions()
     {
@@ -178,11 +178,11 @@ public class RatingSystem : MonoBehaviour {
 
 
         int DBRMLS = PlayerPrefs.GetInt("DayBasedRatingRemindMeLatterStarted");
-        if (HoursSinceDayBasedRatingStarted >= OnLaunchDayLimit && DBRMLS == 0)
+        if (HoursSinceDayBasedRatingStarted / 24f >= OnLaunchDayLimit && DBRMLS == 0)
         {
             DayBasedRatingTestResult = true;
         }
-        if (HoursSinceDayBasedRatingStarted >= OnLaunchDayReminder && DBRMLS == 1)
+        if (HoursSinceDayBasedRatingStarted / 24f >= OnLaunchDayReminder && DBRMLS == 1)
         {
             DayBasedRatingTestResult = true;
         }

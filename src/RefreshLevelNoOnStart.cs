@@ -10,10 +10,11 @@ public class RefreshLevelNoOnStart : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // A missing key reads as 0, giving "Level 0". The label is set only once, at Start.
+        // SelectedLevel is zero-based and shown plus one, so a missing key gives "Level 1". The label
+        // is set only once, at Start.
         int levelValueValue = PlayerPrefs.GetInt("SelectedLevel");
         Label = gameObject.GetComponent<Text>();
-        Label.text = LevelPrefix + levelValueValue.ToString();
+        Label.text = LevelPrefix + (levelValueValue + 1).ToString();
 		
 	}
 	

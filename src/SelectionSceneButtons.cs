@@ -96,7 +96,7 @@ public class SelectionSceneButtons : MonoBehaviour {
     public void ProductsPurchaseButtonPressed()
     {
 
-        PlayerPrefs.SetString("ProductBackScene", "MainMenu");
+        PlayerPrefs.SetString("ProductBackScene", "LevelSelection");
         MASHApplication.LoadLevel("ProductPurchase");
     }
 

@@ -18,19 +18,19 @@ public class TutorialCompleteTests : MonoBehaviour {
     {
         // Each index advances the tutorial only while it is the step currently shown. The last
         // index ends the tutorial at once.
-        Manager.TutorialHelpDidCompleted(1);
+        Manager.TutorialHelpDidCompleted(0);
     }
     public void RacePressed()
     {
-        Manager.TutorialHelpDidCompleted(2);
+        Manager.TutorialHelpDidCompleted(1);
     }
     public void BrakePressed()
     {
-        Manager.TutorialHelpDidCompleted(3);
+        Manager.TutorialHelpDidCompleted(2);
     }
     public void ControlCarPressed()
     {
-        Manager.TutorialHelpDidCompleted(4);
+        Manager.TutorialHelpDidCompleted(3);
     }
     public void AllHelpDone ()
     {
