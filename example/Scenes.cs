@@ -135,6 +135,8 @@ public static class Scenes
         IconAdHandler icons = Add<IconAdHandler>(iconAd);
         icons.icon = Add<Image>(iconAd);
         Add<Button>(iconAd).onClick.AddListener(icons.IconAdDidPressed);
+        Add<IconAdPosition>(iconAd);
+        Make("IconAdPosition").transform.localPosition = new Vector3(-300, 500, 0);
         CoinsAndDiamonds();
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UI (UnityEngine.UI): the controls and their members that the scripts call.
 // Nothing is drawn; setting a value or isOn to a new value fires onValueChanged, as in Unity, and a
 // click reaches a control through the event system only while it is active and interactable.
+using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -95,17 +96,20 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Slider : Selectable
+    /// <summary>
+    /// A control whose value, set to a new one, fires onValueChanged.
+    /// </summary>
+    public class ValueSelectable<T> : Selectable
     {
-        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
-        float current;
+        public UnityEvent<T> onValueChanged = new UnityEvent<T>();
+        T current;
 
-        public float value
+        public T value
         {
             get { return current; }
             set
             {
-                if (current != value)
+                if (!EqualityComparer<T>.Default.Equals(current, value))
                 {
                     current = value;
                     onValueChanged.Invoke(value);
@@ -114,23 +118,12 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Dropdown : Selectable
+    public class Slider : ValueSelectable<float>
     {
-        public UnityEvent<int> onValueChanged = new UnityEvent<int>();
-        int current;
+    }
 
-        public int value
-        {
-            get { return current; }
-            set
-            {
-                if (current != value)
-                {
-                    current = value;
-                    onValueChanged.Invoke(value);
-                }
-            }
-        }
+    public class Dropdown : ValueSelectable<int>
+    {
     }
 
     public class HorizontalLayoutGroup : MonoBehaviour
