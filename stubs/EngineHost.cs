@@ -350,6 +350,36 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>
+        /// As Unity's serializer does for a new component, serialized fields of string, array, event
+        /// and other serializable class types start empty rather than null.
+        /// </summary>
+        internal static void InitSerializedFields(object target)
+        {
+            foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                Type t = f.FieldType;
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(target) != null || typeof(Object).IsAssignableFrom(t))
+                {
+                    continue;
+                }
+                if (t == typeof(string))
+                {
+                    f.SetValue(target, "");
+                }
+                else if (t.IsArray)
+                {
+                    f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+                }
+                else if ((t.Attributes & TypeAttributes.Serializable) != 0 && t.Assembly != typeof(object).Assembly && !t.IsAbstract)
+                {
+                    object value = Activator.CreateInstance(t, true);
+                    InitSerializedFields(value);
+                    f.SetValue(target, value);
+                }
+            }
+        }
+
         static GameObject CopyTree(GameObject original, Transform parent, Dictionary<object, object> map)
         {
             GameObject go = new GameObject(original.name) { tag = original.tag, active = original.active };

@@ -160,6 +160,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component
         {
             T c = (T)Activator.CreateInstance(typeof(T), true);
+            EngineHost.InitSerializedFields(c);
             c.go = this;
             components.Add(c);
             EngineHost.Sync(this);
