@@ -9,11 +9,13 @@ using Xunit;
 /// <summary>
 /// Each test plays on a fresh engine, as a fresh install: its own PlayerPrefs folder, the settings
 /// read anew, the kit's statics at their start values, and the example's scenes registered. The
-/// console (engine log, URLs opened, ads shown) is kept in Log.
+/// console (engine log, URLs opened, ads shown) is kept in Log. The icon ads point at two small PNG
+/// files of the test's own, so no test reaches outside this machine.
 /// </summary>
 public class Game : IDisposable
 {
     public readonly StringWriter Log = new StringWriter();
+    public readonly IconAd[] Icons;
     readonly TextWriter console = Console.Out;
     readonly string folder = Path.Combine(Path.GetTempPath(), "mash-test-" + Guid.NewGuid());
 
@@ -32,6 +34,19 @@ public class Game : IDisposable
         AdInitializer.WillShowUpdateDialogueOnMainMenu = false;
         MASHApplication.MainMenuDisplayCount = 0;
         Scenes.Register();
+        Icons = new[] { Icon("first", 16, 8), Icon("second", 32, 4) };
+        AdvertisementHandler.GetInstance().Icons = Icons;
+        AdInitializer.Icons = Icons;
+    }
+
+    static IconAd Icon(string name, int width, int height)
+    {
+        byte[] png = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52,
+            0, 0, 0, (byte)width, 0, 0, 0, (byte)height, 8, 6, 0, 0, 0, 0, 0, 0, 0 };
+        string file = Path.Combine(Application.persistentDataPath, name + ".png");
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllBytes(file, png);
+        return new IconAd { IconURL = new Uri(file).AbsoluteUri, PlayStoreURL = "market://details?id=" + name };
     }
 
     public void Dispose()
