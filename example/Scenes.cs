@@ -108,7 +108,9 @@ public static class Scenes
         back.ExitDialogue = exit;
         ButtonOn("Exit", menu, back.GameExitButtonPressed);
 
-        Add<DailyRewardsHandler>(Make("DailyRewards")).DailyRewardDialoguePrefab = DailyRewardDialogue();
+        DailyRewardsHandler dailyRewards = Add<DailyRewardsHandler>(Make("DailyRewards"));
+        dailyRewards.DailyRewardDialoguePrefab = DailyRewardDialogue();
+        ButtonOn("DailyReward", menu, dailyRewards.ShowDailyRewardScreen);
 
         GameObject info = EngineHost.Prefab("InformationDialogue");
         InformationDialogueHandler infoHandler = Add<InformationDialogueHandler>(info);

@@ -172,6 +172,7 @@ public class DailyRewardDialogueHandler : MonoBehaviour {
 			NextRewardIndexToShowNext=0;
 		}
 		PlayerPrefs.SetInt ("NextDailyRewardToShowIndex",NextRewardIndexToShowNext);
+		PlayerPrefs.SetInt ("DailyRewardToShowNow",-1);
 
 		// This uses the index read when the dialog was refreshed, so it must not be -1 here; the
 		// claim button only shows when a reward is due.

@@ -284,6 +284,10 @@ public class FlowTests : Game
         Assert.Equal("100", Text("Coins"));
         Assert.Equal(1, PlayerPrefs.GetInt("NextDailyRewardToShowIndex"));
         Assert.True((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("LastSavedTime"))).TotalMinutes < 1);
+
+        Click("DailyReward");
+        Assert.False(Shown("Claim"));
+        Assert.Matches("^23:59:5[0-9]$", Text("NextRewardIn"));
     }
 
     [Theory]
