@@ -42,11 +42,13 @@ public static class Program
             }
             else if (command == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
             {
-                // Game time: while a dialog slows time down, a wait takes more frames.
+                // Game time, which passes as real time so downloads can finish: while a dialog slows
+                // time down, a wait takes more frames.
                 float until = Time.time + seconds;
                 for (int i = 0; i < 1000000 && Time.time < until && !EngineHost.QuitRequested; i++)
                 {
                     EngineHost.Frame(FrameSeconds);
+                    System.Threading.Thread.Sleep((int)(Time.deltaTime * 1000));
                 }
             }
             else

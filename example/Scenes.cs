@@ -296,6 +296,8 @@ public static class Scenes
         GameObject test = Make("AdsTest");
         AdvertisementSettingsReadTest ads = Add<AdvertisementSettingsReadTest>(test);
         ButtonOn("TestAd", test, ads.TestAdToShowAtSelectedEvent);
+        // A settings file the program ships beside itself, so the fetch stays on this machine.
+        ads.url = new System.Uri(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "AdvertisementSettings.xml")).AbsoluteUri;
         ButtonOn("GetFile", test, ads.GetOnlineFileDataButtonClick);
         UnitySingletonGetTest singleton = Add<UnitySingletonGetTest>(test);
         ButtonOn("GetSingleton", test, singleton.GetInstance);

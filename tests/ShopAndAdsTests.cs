@@ -253,7 +253,6 @@ public class ShopAndAdsTests : Game
         test.AtEvent = AdvertisementEventType.GameStarted;
         Click("TestAd");
         Assert.Equal(AdvertisementType.UnityAd, test.AdShowingThisTime);
-        test.url = Icons[0].IconURL;
         Click("GetFile");
         WaitFor(() => Count("File Data 2") == 1);
         Click("GetSingleton");
