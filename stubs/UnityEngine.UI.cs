@@ -21,8 +21,7 @@ namespace UnityEngine.UI
     {
         public enum Type
         {
-            Simple,
-            Sliced
+            Simple
         }
 
         public Sprite sprite;

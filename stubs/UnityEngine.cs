@@ -278,16 +278,6 @@ namespace UnityEngine
             EngineHost.Sync(gameObject);
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public IEnumerator GetEnumerator()
         {
             return children.ToList().GetEnumerator();
@@ -500,12 +490,6 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            dirty = true;
-        }
-
         public static void Save()
         {
             if (!dirty)
@@ -521,7 +505,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 
@@ -609,11 +592,6 @@ namespace UnityEngine
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
         {
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
         }
     }
 
@@ -761,7 +739,7 @@ namespace UnityEngine
             get { return download.Result; }
         }
 
-        // Width and height come from the PNG or JPEG header; anything else reads as 8 by 8.
+        // Width and height come from the PNG header; anything else reads as 8 by 8.
         public Texture2D texture
         {
             get
@@ -772,15 +750,6 @@ namespace UnityEngine
                 {
                     t.width = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
                     t.height = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
-                }
-                for (int i = 2; b.Length > 3 && b[0] == 0xFF && b[1] == 0xD8 && i + 8 < b.Length; i += 2 + ((b[i + 2] << 8) | b[i + 3]))
-                {
-                    if (b[i + 1] >= 0xC0 && b[i + 1] <= 0xC2)
-                    {
-                        t.height = (b[i + 5] << 8) | b[i + 6];
-                        t.width = (b[i + 7] << 8) | b[i + 8];
-                        break;
-                    }
                 }
                 return t;
             }

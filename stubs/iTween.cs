@@ -1,6 +1,7 @@
 // Stand-in for the iTween asset: Hash, EaseType, LoopType and RotateTo with the keys
 // RotationToandFro passes (rotation, time, islocal, easeType, looptype), done by a small component
-// that turns the object's local rotation each frame.
+// that turns the object's local rotation each frame, ping-pong with cubic easing, the one kind that
+// RotationToandFro asks for.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -9,14 +10,11 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        linear,
         easeInOutCubic
     }
 
     public enum LoopType
     {
-        none,
-        loop,
         pingPong
     }
 
@@ -24,8 +22,6 @@ public class iTween : MonoBehaviour
     Vector3 to;
     float time;
     float elapsed;
-    EaseType easeType;
-    LoopType loopType;
 
     public static Hashtable Hash(params object[] args)
     {
@@ -43,31 +39,14 @@ public class iTween : MonoBehaviour
         tween.from = target.transform.localEulerAngles;
         tween.to = (Vector3)args["rotation"];
         tween.time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
-        tween.easeType = args.ContainsKey("easetype") ? (EaseType)args["easetype"] : EaseType.linear;
-        tween.loopType = args.ContainsKey("looptype") ? (LoopType)args["looptype"] : LoopType.none;
     }
 
     void Update()
     {
         elapsed += Time.deltaTime;
         float t = time > 0 ? elapsed / time : 1f;
-        if (loopType == LoopType.pingPong)
-        {
-            t = Mathf.PingPong(t, 1f);
-        }
-        else if (loopType == LoopType.loop)
-        {
-            t %= 1f;
-        }
-        t = Mathf.Clamp01(t);
-        if (easeType == EaseType.easeInOutCubic)
-        {
-            t = t < 0.5f ? 4 * t * t * t : 1 - (float)Math.Pow(-2 * t + 2, 3) / 2;
-        }
+        t = Mathf.Clamp01(Mathf.PingPong(t, 1f));
+        t = t < 0.5f ? 4 * t * t * t : 1 - (float)Math.Pow(-2 * t + 2, 3) / 2;
         transform.localEulerAngles = Vector3.LerpUnclamped(from, to, t);
-        if (loopType == LoopType.none && elapsed >= time)
-        {
-            Destroy(this);
-        }
     }
 }
