@@ -45,7 +45,7 @@ public class iTween : MonoBehaviour
     {
         elapsed += Time.deltaTime;
         float t = time > 0 ? elapsed / time : 1f;
-        t = Mathf.Clamp01(Mathf.PingPong(t, 1f));
+        t = Mathf.PingPong(t, 1f);
         t = t < 0.5f ? 4 * t * t * t : 1 - (float)Math.Pow(-2 * t + 2, 3) / 2;
         transform.localEulerAngles = Vector3.LerpUnclamped(from, to, t);
     }
