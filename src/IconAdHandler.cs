@@ -38,9 +38,16 @@ public class IconAdHandler : MonoBehaviour {
 			if(!string.IsNullOrEmpty(www.error)){
 				UnityEngine.Debug.Log(www.error);
 			}else{
+				// Each read of www.texture makes a new texture, so it is read once; the icon shown
+				// before is freed with its texture.
+				Texture2D texture=www.texture;
+				if(currentshowingiconindex>=0){
+					Destroy(icon.sprite.texture);
+					Destroy(icon.sprite);
+				}
 				currentshowingiconindex=currentindex;
 				UnityEngine.Debug.Log("Done Icon From URL "+AdInitializer.Icons[currentindex].IconURL);
-				icon.sprite=UnityEngine.Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0, 0));
+				icon.sprite=UnityEngine.Sprite.Create(texture,new Rect(0,0,texture.width,texture.height),new Vector2(0, 0));
 				icon.color = new Color (1, 1, 1, 1);
 				icon.type=UnityEngine.UI.Image.Type.Simple;
 				icon.SetNativeSize();

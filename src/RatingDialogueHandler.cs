@@ -34,7 +34,7 @@ public class RatingDialogueHandler : MonoBehaviour {
         {
             RatingSystem.Instance.StopLaunchCountRemindMeLatter();
         }
-        // Setting this stops later event-based dialogs. Day and launch dialogs do not check it.
+        // Setting this stops later dialogs, event-based, day and launch alike.
         PlayerPrefs.SetInt("RatingSystemDisabled", 1);
     }
 

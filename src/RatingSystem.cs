@@ -70,7 +70,7 @@ public class RatingSystem : MonoBehaviour {
         LaunchCount = PlayerPrefs.GetInt("LaunchedCount");
 
         RatingDialogueType Show = TestLaunchConditions();
-        if (Show != RatingDialogueType.None)
+        if (Show != RatingDialogueType.None && PlayerPrefs.GetInt("RatingSystemDisabled") != 1)
         {
             Debug.Log("Launch Conditions passed");
             ShowRatingUnconditionaly();

@@ -33,7 +33,7 @@ public class UnitySingleton : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        if(instance == null)
+        if(instance == null || instance == this)
         {
             Debug.Log("This Will Get Called One Time Only, No Matter What Happens");
             instance = this;

@@ -109,6 +109,9 @@ public class ShopAndAdsTests : Game
         Assert.Equal(1, PlayerPrefs.GetInt("RatingSystemDisabled"));
         Run(1.5f);
         Assert.Equal("MainMenu", Application.loadedLevelName);
+        PlayerPrefs.SetInt("LaunchedCount", 5);
+        Launch();
+        Assert.False(Shown("RatingDialogue"));
     }
 
     [Fact]
@@ -245,6 +248,10 @@ public class ShopAndAdsTests : Game
     [Fact]
     public void AdsTestSceneGivesTheEventsAdFetchesAFileKeepsOneSingletonAndGoesBack()
     {
+        // Read before its own Awake, as another script's Awake may; it stays and is kept on load.
+        UnitySingleton early = null;
+        EngineHost.RegisterScene("Early", () => { early = new GameObject("UnitySingleton").AddComponent<UnitySingleton>(); Assert.Same(early, UnitySingleton.Instance); });
+        Load("Early");
         StartGame();
         Click("AdsTest");
         AdvertisementSettingsReadTest test = GameObject.FindObjectOfType<AdvertisementSettingsReadTest>();
@@ -258,6 +265,7 @@ public class ShopAndAdsTests : Game
         Click("GetSingleton");
         Click("GetSingleton");
         Assert.Single(GameObject.FindObjectsOfType<UnitySingleton>());
+        Assert.True(early == UnitySingleton.Instance);
         Click("MainMenu");
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.True(Shown("UnitySingleton"));
@@ -269,9 +277,13 @@ public class ShopAndAdsTests : Game
         AdInitializer.DelayPerIconAd = AdvertisementHandler.GetInstance().DelayPerIconAd;
         Load("MainMenu");
         UnityEngine.UI.Image icon = GameObject.Find("IconAd").GetComponent<UnityEngine.UI.Image>();
+        Sprite before = null;
         for (int i = 0; i < 3; i++)
         {
             WaitFor(() => Count("Done Icon From URL " + Icons[i % 2].IconURL) == 1 + i / 2);
+            // The icon shown before is freed with its texture.
+            Assert.True(before == null && (i == 0 || before.texture == null));
+            before = icon.sprite;
             Assert.Equal(new[] { 16f, 32f }[i % 2], ((RectTransform)icon.transform).sizeDelta.x);
             Assert.Equal(1f, icon.color.a);
             Click("IconAd");
