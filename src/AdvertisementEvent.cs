@@ -10,12 +10,12 @@ public class AdvertisementEvent
 	/// </summary>
 	public void RefreshAdvertisementRandomRangeLimits()
 	{
-		int num = 0;
+		int rangeStart = 0;
 		for (int i = 0; i < this.Advertisements.Length; i++)
 		{
-			this.Advertisements[i].RandomRangeStart = num;
+			this.Advertisements[i].RandomRangeStart = rangeStart;
 			this.Advertisements[i].RandomRangeEnd = this.Advertisements[i].RandomRangeStart + this.Advertisements[i].Percentage;
-			num = this.Advertisements[i].RandomRangeEnd;
+			rangeStart = this.Advertisements[i].RandomRangeEnd;
 		}
 		this.MaximumPercentage = this.Advertisements[this.Advertisements.Length - 1].RandomRangeEnd;
 	}
@@ -38,23 +38,23 @@ public class AdvertisementEvent
 		// roll.
 		if (this.SkipCount != 0)
 		{
-			string text = this.DefinedName.ToString() + "SkipCount";
-			int num = PlayerPrefs.GetInt(text);
-			num++;
-			if (num > this.SkipCount)
+			string skipCountKey = this.DefinedName.ToString() + "SkipCount";
+			int skipCounter = PlayerPrefs.GetInt(skipCountKey);
+			skipCounter++;
+			if (skipCounter > this.SkipCount)
 			{
-				num = 0;
-				Debug.Log("Have To Skip Ad " + (this.SkipCount - num) + " Times");
+				skipCounter = 0;
+				Debug.Log("Have To Skip Ad " + (this.SkipCount - skipCounter) + " Times");
 			}
-			PlayerPrefs.SetInt(text, num);
-			if (num != 0)
+			PlayerPrefs.SetInt(skipCountKey, skipCounter);
+			if (skipCounter != 0)
 			{
 				return AdvertisementType.NONE;
 			}
 		}
 		// The upper bound is exclusive, so the roll lies in 0 to MaximumPercentage - 1 and matches
 		// exactly one half-open range.
-		int num2 = UnityEngine.Random.Range(0, this.MaximumPercentage);
+		int randomNumber = UnityEngine.Random.Range(0, this.MaximumPercentage);
 		if (this.Advertisements.Length == 1 && this.Advertisements[0].Type == AdvertisementType.IconAd)
 		{
 			Debug.Log("Selection Screen None");
@@ -63,7 +63,7 @@ public class AdvertisementEvent
 		for (int i = 0; i < this.Advertisements.Length; i++)
 		{
 			Debug.Log("Advertisement " + this.Advertisements[i].Type.ToString());
-			if (num2 >= this.Advertisements[i].RandomRangeStart && num2 < this.Advertisements[i].RandomRangeEnd)
+			if (randomNumber >= this.Advertisements[i].RandomRangeStart && randomNumber < this.Advertisements[i].RandomRangeEnd)
 			{
 				if (this.Advertisements[i].Type == AdvertisementType.IconAd)
 				{
@@ -73,13 +73,7 @@ public class AdvertisementEvent
 					// other way out, icon-heavy weights deepen the recursion.
 					return this.GetRandomAdTypeShownThisTime();
 				}
-				Debug.Log(string.Concat(new object[]
-				{
-					"Random Number Was ",
-					num2,
-					" And Generating Ad ",
-					this.Advertisements[i].Type
-				}));
+				Debug.Log("Random Number Was " + randomNumber + " And Generating Ad " + this.Advertisements[i].Type);
 				return this.Advertisements[i].Type;
 			}
 		}
