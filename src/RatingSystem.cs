@@ -177,23 +177,23 @@ public class RatingSystem : MonoBehaviour {
         bool LaunchCountBasedTestResult = false;
 
 
-        int DBRMLS = PlayerPrefs.GetInt("DayBasedRatingRemindMeLatterStarted");
-        if (HoursSinceDayBasedRatingStarted / 24f >= OnLaunchDayLimit && DBRMLS == 0)
+        int DayBasedRatingRemindMeLatterStarted = PlayerPrefs.GetInt("DayBasedRatingRemindMeLatterStarted");
+        if (HoursSinceDayBasedRatingStarted / 24f >= OnLaunchDayLimit && DayBasedRatingRemindMeLatterStarted == 0)
         {
             DayBasedRatingTestResult = true;
         }
-        if (HoursSinceDayBasedRatingStarted / 24f >= OnLaunchDayReminder && DBRMLS == 1)
+        if (HoursSinceDayBasedRatingStarted / 24f >= OnLaunchDayReminder && DayBasedRatingRemindMeLatterStarted == 1)
         {
             DayBasedRatingTestResult = true;
         }
 
-        int LMRLS = PlayerPrefs.GetInt("LaunchCountRemindMeLatterStarted");
-        if (LaunchCount >= OnLaunchLaunchLimit && LMRLS == 0)
+        int LaunchCountRemindMeLatterStarted = PlayerPrefs.GetInt("LaunchCountRemindMeLatterStarted");
+        if (LaunchCount >= OnLaunchLaunchLimit && LaunchCountRemindMeLatterStarted == 0)
         {
             LaunchCountBasedTestResult = true;
         }
 
-        if (LaunchCount >= OnLaunchLaunchReminder && LMRLS == 1)
+        if (LaunchCount >= OnLaunchLaunchReminder && LaunchCountRemindMeLatterStarted == 1)
         {
             LaunchCountBasedTestResult = true;
         }
@@ -266,7 +266,7 @@ public class RatingSystem : MonoBehaviour {
     /// </summary>
     public void EventDidOccur(String eventName)
     {
-        bool LaunchCountBased = false;
+        bool EventLimitReached = false;
         for (int i = 0; i < RatingEvents.Length; i++)
         {
 
@@ -282,13 +282,13 @@ public class RatingSystem : MonoBehaviour {
                 Debug.Log("Events Occured " + Count + " Total Events To Occor " + Event.RateEventLimit + " Event Name is " + eventName);
                 if (Count >= Event.RateEventLimit)
                 {
-                    LaunchCountBased = true;
+                    EventLimitReached = true;
                     break;
                 }
             }
         }
 
-        if (LaunchCountBased)
+        if (EventLimitReached)
         {
             ResetEventWithEventName(eventName);
             Debug.Log("Showing Event Based Rating Dialogue");
