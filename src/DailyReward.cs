@@ -56,8 +56,7 @@ public class DailyReward
 		if(Reward == RewardType.Product)
 		{
 			// ProductIdToGive is used directly as a list index, so it must be in range.
-			int index = ProductIdToGive;
-			ProductInfo P = MASHGameplaySettings.getProducts()[index];
+			ProductInfo P = MASHGameplaySettings.getProducts()[ProductIdToGive];
 			P.UpdatePurchase();
 
 			temp = "Congratulations You Have Recieved " + P.ProductName;

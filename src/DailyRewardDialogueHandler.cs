@@ -116,7 +116,7 @@ public class DailyRewardDialogueHandler : MonoBehaviour {
 	/// reaches zero it makes the next reward claimable and redraws the dialog.
 	/// </summary>
 	public void UpdateTime () {
-		SecondsElapsed += ((float)Time.deltaTime);
+		SecondsElapsed += Time.deltaTime;
 
 		TimeSpan elapsedSpan = TimeSpan.FromSeconds(SecondsElapsed);
 

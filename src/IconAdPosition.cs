@@ -8,7 +8,6 @@ public class IconAdPosition : MonoBehaviour {
 		GameObject bannerobj = GameObject.Find ("IconAdPosition");
 		if (bannerobj != null) {
 			this.transform.localPosition = bannerobj.transform.localPosition;
-			this.transform.localPosition = bannerobj.transform.localPosition;
 		}
 	}
 

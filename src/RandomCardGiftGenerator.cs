@@ -71,7 +71,7 @@ public class RandomCardGiftGenerator : MonoBehaviour
         int selectedLevel = PlayerPrefs.GetInt("SelectedLevel");
         int total = PlayerPrefs.GetInt("TotalLevels");
         Debug.Log("Selected Tier is " + selectedLevel +"  Tier "+total);
-        float indexNormalized = (float)selectedLevel/(float)total;
+        float indexNormalized = (float)selectedLevel/total;
         float SelectedTier = indexNormalized * GetTotalTiersCount();
         GiveRandomGiftFromTier((int)SelectedTier);
     }
