@@ -12,9 +12,9 @@ public class RefreshLevelNoOnStart : MonoBehaviour {
     void Start () {
         // SelectedLevel is zero-based and shown plus one, so a missing key gives "Level 1". The label
         // is set only once, at Start.
-        int levelValueValue = PlayerPrefs.GetInt("SelectedLevel");
+        int selectedLevel = PlayerPrefs.GetInt("SelectedLevel");
         Label = gameObject.GetComponent<Text>();
-        Label.text = LevelPrefix + (levelValueValue + 1).ToString();
+        Label.text = LevelPrefix + (selectedLevel + 1).ToString();
 		
 	}
 	

@@ -69,15 +69,15 @@ public class SelectionSceneButtons : MonoBehaviour {
         {
             GameObject thisB = LevelButtons[i];
             
-            LevelSelectionButton Is = thisB.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton levelButton = thisB.GetComponent<LevelSelectionButton>();
             
             if (i < UnlockedLevelsCount)
             {
-                Is.UnlockButton();
+                levelButton.UnlockButton();
             }
                 else
             {
-                Is.LockButton();
+                levelButton.LockButton();
             }
         }
 
